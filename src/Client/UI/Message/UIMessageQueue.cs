@@ -1,0 +1,29 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Client.UI.Message
+{
+	/// <summary>
+	/// Static FIFO shared by the whole app; Dequeue on empty throws, so check HasNewMessage first.
+	/// </summary>
+	public class UIMessageQueue
+	{
+		private static Queue<UIMessageBase> _queue = new Queue<UIMessageBase> ();
+
+		public static void Enqueue (UIMessageBase message)
+		{
+			_queue.Enqueue (message);
+		}
+
+		public static UIMessageBase Dequeue ()
+		{
+			return _queue.Dequeue ();
+		}
+
+		public static bool HasNewMessage ()
+		{
+			return _queue.Count > 0;
+		}
+	}
+}

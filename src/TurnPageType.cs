@@ -1,0 +1,9 @@
+/// <summary>
+/// Count is 2, the number of directions before it.
+/// </summary>
+public enum TurnPageType : byte
+{
+	Prev,
+	Next,
+	Count
+}
