@@ -17,7 +17,7 @@ public class AsyncSceneLoader : MonoBehaviour
     /// Shows the loading screen and clears queued short messages before loading so nothing carries
     /// into the new scene; the callback runs after the loading screen is hidden.
     /// </summary>
-    public void LoadScene(int sceneIndex, System.Action OnSceneLoaded)
+    public void LoadScene(int sceneIndex, System.Action OnSceneLoaded = null)
     {
         Debug.Log("Load Scene start frameCount: " + Time.frameCount);
         SceneLoadingUI.Instance.Show(true);

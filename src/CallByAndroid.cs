@@ -55,6 +55,8 @@ public class CallByAndroid : MonoBehaviour {
                     UnityCallbackClass.CallStatic("setLocaVideolLoadCallback", new LocalVideoLoadCallback());
                     UnityCallbackClass.CallStatic("setLocaVideolScanCallback", new LocalVideoScanCallback());
                     UnityCallbackClass.CallStatic("setSetBrightnessCallback", new BrightnessCallback());
+                    UnityCallbackClass.CallStatic("setNetworkChangeCallback", new NetworkChangeCallback());
+                    UnityCallbackClass.CallStatic("setPlayerControlCallback", new PlayerControlCallback());
                     LogUtil.LogWithPrefix("Create CallByAndroid Finished!", PREFIX);
                 }
             }

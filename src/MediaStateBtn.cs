@@ -36,14 +36,14 @@ public class MediaStateBtn: MonoBehaviour
 
 	private void _OnClickPlayBtn()
 	{
-		// On a non-Wi-Fi network with the reminder turned on, confirming the dialog calls
-		// OnPlayClick again. The call after this block always runs too, so it is made immediately
-		// whatever the dialog result.
+		// On a non-Wi-Fi network with the reminder turned on, only confirming the dialog calls
+		// OnPlayClick.
 		if (ApplicationModel.isUrl(ApplicationModel.videoPath) && Client.ByAndroid.Bridge.UnityAndroidBridge.HasNetwork()){
 			if(!Client.ByAndroid.Bridge.UnityAndroidBridge.IsWifiNetwork() && Client.ByAndroid.Bridge.UnityAndroidBridge.IsRemindNotWifiNetwork()){
 				Client.UI.Common.MessageBoxUI.Instance.ShowOKCancelStyle("当前为非Wifi网络", "是否继续播放视频", () =>{
 					VideoController.Instance.OnPlayClick();
-				});
+				}, null);
+				return;
 			}
 		}
 		VideoController.Instance.OnPlayClick();

@@ -1,5 +1,4 @@
 using Client.ByAndroid.Message;
-using Client.Test;
 using Client.Util;
 
 /// <summary>

@@ -48,6 +48,8 @@ public class VideoController : MonoBehaviour
         mMediaPlayerCtrl = GameObject.Find("EventSystem").GetComponent<MediaPlayerCtrl>();
         _movieUI = MovieUI.Instance;
         _movieProgressCtrl = MovieUI.Instance.GetProgressControl();
+        mMediaPlayerCtrl.SetStereoMode(ApplicationModel.StereoMode);
+        _PlayVideo(0);
     }
 
     // Update is called once per frame

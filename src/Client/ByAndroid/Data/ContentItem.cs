@@ -3,7 +3,6 @@ using Client.ByAndroid.Message;
 using Client.UI.Model;
 using Client.Util;
 using UnityEngine;
-using MessageCenter = Client.ByAndroid.Message.MessageCenter;
 
 namespace Client.ByAndroid.Data
 {

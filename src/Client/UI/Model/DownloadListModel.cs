@@ -1,12 +1,10 @@
 using System;
 using Client.ByAndroid.Data;
 using System.Collections.Generic;
-using Client.ByAndroid.Utilities;
 using Client.UI.Data;
 using UnityEngine;
 using System.Collections;
 using Client.ByAndroid.Bridge;
-using Client.UI.Controller;
 using Client.Util;
 namespace Client.UI.Model
 {

@@ -3,8 +3,6 @@ using Client.UI.Data;
 using UnityEngine;
 using System.Collections;
 using Client.ByAndroid.Data;
-using Client.ByAndroid.Utilities;
-using Client.UI.Controller;
 namespace Client.UI.Model
 {
     /// <summary>

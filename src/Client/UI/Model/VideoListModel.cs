@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Client.ByAndroid.Data;
-using Client.ByAndroid.Utilities;
 namespace Client.UI.Model
 {
     /// <summary>

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using Client.ByAndroid.Bridge;
 using Client.ByAndroid.Data;
 using UnityEngine;
-using Client.UI.Controller;
 using Client.UI.Data;
-using Client.UI.View.Main;
-using Client.ByAndroid.Utilities;
 using Client.Util;
 namespace Client.UI.Model
 {
