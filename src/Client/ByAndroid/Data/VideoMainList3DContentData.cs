@@ -48,13 +48,13 @@ namespace Client.ByAndroid.Data
         }
 
         /// <summary>
-        /// Accepts a reply only while a request is pending and its key is not older than the one
+        /// Accepts a reply only while a request is pending and its key is newer than the one
         /// recorded in SetMainContent; anything else is dropped without a change.
         /// </summary>
         public void AppendContent(VideoMainList3DContent content, bool hasMore, long clientKey)
         {
             LogUtil.LogWithPrefix("clientKey: " + clientKey + ", _currentClientMessageKey: " + _currentClientMessageKey);
-            if (_isRequestingData && clientKey >= _currentClientMessageKey)
+            if (_isRequestingData && clientKey > _currentClientMessageKey)
             {
                 _moreDataList.Add(content);
                 _hasMore = hasMore;

@@ -61,7 +61,7 @@ namespace Client.UI.Model
                     video.OnlineContent = enumerator.Current;
 
                     VideoResItem vri = video.OnlineContent as VideoResItem;
-                    video.DurationInMillisecond = vri.Duration;
+                    video.DurationInMillisecond = null != vri ? vri.Duration : 0;
 
                     yield return video;
                 }
