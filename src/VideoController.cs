@@ -55,6 +55,21 @@ public class VideoController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // A press held past PRESS_TIME_SECONDS (not while the camera is locked) starts the head-yaw
+        // drag from the current head direction and progress.
+        if (_isPointerDown && !_isDragging && !SDKAdapter.Instance.IsCameraLocked())
+        {
+            _longPressTimer += Time.deltaTime;
+            if (_longPressTimer >= PRESS_TIME_SECONDS)
+            {
+                _isDragging = true;
+                _startQuaternion = SDKAdapter.Instance.GetHeadQuaternion();
+                // DragBegin first: it shows the movie UI, which wakes the progress control.
+                _movieProgressCtrl.DragBegin();
+                _startProgress = _movieProgressCtrl.Progress;
+            }
+        }
+
         if (_isDragging)
         {
             Quaternion quaternion = SDKAdapter.Instance.GetHeadQuaternion();
@@ -124,6 +139,7 @@ public class VideoController : MonoBehaviour
 
     public void OnPointerUp()
     {
+        _isPointerDown = false;
         // While the camera is locked a tap only offers the unlock button and never toggles the
         // movie UI or records a seek.
         if (SDKAdapter.Instance.IsCameraLocked())
@@ -146,7 +162,11 @@ public class VideoController : MonoBehaviour
                     {
                         Client.ByAndroid.Bridge.UnityAndroidBridge.RecordCount(Constants.CATEGORY_PLAYER, Constants.KEY_PLAYER_FF_MOVE);
                     }
+                    // The release ends the drag and seeks the player to the dragged position.
+                    _movieProgressCtrl.DragEnd();
+                    mMediaPlayerCtrl.SeekTo((int)(mMediaPlayerCtrl.GetDuration() * _movieProgressCtrl.Progress), true);
                 }
+                _isDragging = false;
             }
             else
             {

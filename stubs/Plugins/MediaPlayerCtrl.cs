@@ -28,6 +28,7 @@ public class MediaPlayerCtrl : MonoBehaviour
     private float _positionMs;
     private float _bufferTotal;
     private float _bufferLeft;
+    private int _reloadSeekMs = -1;
 
     void Awake()
     {
@@ -47,6 +48,7 @@ public class MediaPlayerCtrl : MonoBehaviour
         Url = url;
         _positionMs = 0;
         _bufferLeft = 0;
+        _reloadSeekMs = -1;
         IsBuffering = false;
         string path = _LocalPath(url);
         if (string.IsNullOrEmpty(path))
@@ -103,9 +105,10 @@ public class MediaPlayerCtrl : MonoBehaviour
         {
             float position = _positionMs;
             Load(Url);
-            // The player's own seek back to where it was: marked, so no user toast follows.
+            // The player's own seek back to where it was, made in a later frame once the stream has
+            // buffered (so its result follows the reload message): marked, so no user toast follows.
             manualSeek = true;
-            SeekTo((int)position, true);
+            _reloadSeekMs = (int)position;
         }
     }
 
@@ -191,6 +194,12 @@ public class MediaPlayerCtrl : MonoBehaviour
     public void CustomUpdate()
     {
         float dt = Time.deltaTime;
+        if (_reloadSeekMs >= 0 && _bufferLeft <= 0)
+        {
+            int ms = _reloadSeekMs;
+            _reloadSeekMs = -1;
+            SeekTo(ms, true);
+        }
         if (_bufferLeft > 0)
         {
             _bufferLeft -= dt;

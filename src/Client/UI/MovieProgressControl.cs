@@ -33,6 +33,9 @@ namespace Client.UI
 			_previewTransform = transform.FindChild ("Preview");
 			_previewImage = transform.FindChild ("Preview/Image").GetComponent<Image> ();
 			_rectTransform = GetComponent<RectTransform> ();
+			// Also looked up here, so the first OnEnable (the first show, or a head drag's
+			// DragBegin) already resyncs the bar to the player.
+			_mMediaPlayerCtrl = GameObject.Find("EventSystem").GetComponent<MediaPlayerCtrl>();
 
 			if (_slider != null) {
 				_slider.onValueChanged.AddListener (_OnSliderValueChanged);
@@ -45,8 +48,7 @@ namespace Client.UI
 
 		void Start()
 		{
-			// Looked up in Start rather than Awake, so OnEnable before the first Start leaves the
-			// slider unsynced; Update assumes this lookup succeeded.
+			// Update assumes this lookup succeeded.
 			_mMediaPlayerCtrl = GameObject.Find("EventSystem").GetComponent<MediaPlayerCtrl>();
 		}
 
@@ -109,6 +111,11 @@ namespace Client.UI
 
 		public void UpdateProgress ()
 		{
+			// A finished seek resyncs the bar to the player, as Update does.
+			if (!_isInDragMode) {
+				int duration = _GetTotalDuration ();
+				_slider.value = duration != 0 ? ((float)_mMediaPlayerCtrl.GetSeekPosition ()) / duration : 0;
+			}
 		}
 
 		public void ShowPreview (bool isShow)
