@@ -58,6 +58,7 @@ namespace Client.UI.View
                 _launcherUIObj = GameObject.Find("launcherUI");
             }
             _OnShow();
+            UnityAndroidBridge.GetVideoDownloadList();
         }
 
         private void Update()

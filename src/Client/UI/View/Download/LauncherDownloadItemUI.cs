@@ -61,7 +61,7 @@ namespace Client.UI.View.Download
 
         public void OnTextureLoaded(string url, Texture texture)
         {
-            if (Visible)
+            if (Visible && url == _downloadRequest.ThumbnailUrl)
             {
                 Texture2D texture2D = texture as Texture2D;
                 // This reads the existing sprite's pivot, so the thumbnail needs a sprite set
