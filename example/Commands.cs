@@ -162,6 +162,14 @@ public static class Commands
         if (button != null && button.enabled) sb.Append(button.interactable ? " [enabled]" : " [disabled]");
         Slider slider = go.GetComponent<Slider>();
         if (slider != null && slider.enabled) sb.Append(" value=").Append(slider.value.ToString("F2", CultureInfo.InvariantCulture));
+        MediaPlayerCtrl player = go.GetComponent<MediaPlayerCtrl>();
+        if (player != null && !string.IsNullOrEmpty(player.Url))
+        {
+            // The video on the screens: what the player plays, where, and in which stereo mode.
+            sb.Append(" player=").Append(player.GetCurrentState()).Append(' ').Append(player.Url)
+              .Append(" at ").Append(Client.Util.Formatter.HourMinuteSecond(player.GetSeekPosition()))
+              .Append(' ').Append(player.GetStereoMode());
+        }
         return sb.ToString();
     }
 
