@@ -268,7 +268,6 @@ namespace JavaSide
         public int getUrlMapSize() { return Urls.Count; }
         public string getUrlLabel(int index) { return Urls[index].Label; }
         public string getUrl(int index) { return Urls[index].Url; }
-        public bool isSeekable() { return Seekable; }
     }
 
     public class ImageReply

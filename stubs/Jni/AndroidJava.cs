@@ -49,9 +49,6 @@ namespace UnityEngine
             _target = target;
         }
 
-        /// <summary>Host side: the C# object this stands for (null for a class).</summary>
-        public object Target { get { return _target; } }
-
         /// <summary>Host side: wraps a C# object standing for a Java object; null stays null.</summary>
         public static AndroidJavaObject Wrap(object target)
         {

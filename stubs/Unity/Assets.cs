@@ -57,10 +57,6 @@ namespace UnityEngine
             if (w == 0 || h == 0) return Color.clear;
             return pixels[(((y % h) + h) % h) * w + ((x % w) + w) % w];
         }
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x >= 0 && y >= 0 && x < w && y < h) pixels[y * w + x] = color;
-        }
 
         internal static bool ImageSize(byte[] d, out int width, out int height)
         {
@@ -110,14 +106,13 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
         public Vector2 pivot { get; private set; }
 
         // pivot is given normalised; Sprite.pivot reads it back in pixels, as in Unity.
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
             if (!texture) throw new ArgumentNullException("texture");
-            Sprite s = new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height) };
+            Sprite s = new Sprite { texture = texture, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height) };
             s.name = texture.name;
             return s;
         }
@@ -178,7 +173,6 @@ namespace UnityEngine
         bool _instanced;
 
         public bool enabled { get; set; } = true;
-        public Material sharedMaterial { get { return _shared; } set { _shared = value; _instanced = false; } }
         // The first read makes this renderer's own copy, as in Unity.
         public Material material
         {
@@ -234,10 +228,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
-        public bool isPlaying { get; private set; }
         // Every clip Play() started, in order (for tests).
         public List<AudioClip> Played = new List<AudioClip>();
-        public void Play() { isPlaying = true; Played.Add(clip); }
+        public void Play() { Played.Add(clip); }
     }
 
     public static class RenderSettings
@@ -258,8 +251,6 @@ namespace UnityEngine
     {
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
-        public float distance { get; set; }
-        public Transform transform { get; set; }
     }
 
     public static class Physics
@@ -288,7 +279,7 @@ namespace UnityEngine
                 if (HitBox(world, origin, d, out dist, out normal) && dist <= maxDistance && dist < best)
                 {
                     best = dist;
-                    hitInfo = new RaycastHit { point = origin + d * dist, normal = normal, distance = dist, transform = t };
+                    hitInfo = new RaycastHit { point = origin + d * dist, normal = normal };
                 }
             }
             return best < float.PositiveInfinity;

@@ -33,7 +33,6 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        public static void Destroy(Object obj) { if (obj) Engine.Destroy(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject g = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
@@ -44,7 +43,6 @@ namespace UnityEngine
             foreach (Component c in Engine.ActiveComponents()) if (type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public static Object Instantiate(Object original) { return Engine.Instantiate(original, false, Vector3.zero, Quaternion.identity); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             return Engine.Instantiate(original, true, position, rotation);
@@ -62,7 +60,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
         public GameObject(string name, params Type[] components)
         {
@@ -182,19 +179,11 @@ namespace UnityEngine
             get { return go == null ? base.name : go.name; }
             set { if (go == null) base.name = value; else go.name = value; }
         }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
         internal virtual bool IsOn { get { return true; } }
         // Called on the copy after Instantiate has cloned it and remapped its references.
         internal virtual void AfterClone() { }
 
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            go.SendMessage(methodName, options);
-        }
     }
 
     public class Behaviour : Component
@@ -212,7 +201,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
     }
 
     public class Transform : Component
@@ -223,7 +211,6 @@ namespace UnityEngine
         internal Quaternion lr = Quaternion.identity;
 
         public Transform parent { get { return parentT; } set { SetParent(value, true); } }
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (ReferenceEquals(p, null) || p.destroyed) p = null;
@@ -271,7 +258,6 @@ namespace UnityEngine
         public Vector3 localPosition { get { return lp; } set { lp = value; } }
         public Quaternion localRotation { get { return lr; } set { lr = value; } }
         public Vector3 localScale { get { return ls; } set { ls = value; } }
-        public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
         public Vector3 position
         {
             get { return parentT == null ? lp : parentT.TransformPoint(lp); }
@@ -282,11 +268,8 @@ namespace UnityEngine
             get { return parentT == null ? lr : parentT.rotation * lr; }
             set { lr = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public void Rotate(Vector3 eulers) { lr = lr * Quaternion.Euler(eulers); }
 
@@ -308,7 +291,6 @@ namespace UnityEngine
     {
         public Vector2 sizeDelta { get; set; }
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchoredPosition { get { return lp; } set { lp = new Vector3(value.x, value.y, lp.z); } }
         public Rect rect
         {
             get { Vector2 s = sizeDelta; return new Rect(-pivot.x * s.x, -pivot.y * s.y, s.x, s.y); }
@@ -343,8 +325,6 @@ namespace UnityEngine
     {
         static bool On { get { return Environment.GetEnvironmentVariable("UNITY_LOG") == "1"; } }
         public static void Log(object message) { if (On) Console.Error.WriteLine(message); }
-        public static void LogWarning(object message) { if (On) Console.Error.WriteLine("Warning: " + message); }
         public static void LogError(object message) { if (On) Console.Error.WriteLine("Error: " + message); }
-        public static void LogException(Exception exception) { if (On) Console.Error.WriteLine(exception); }
     }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
     public class AsyncOperation
     {
         public bool isDone { get; internal set; }
-        public float progress { get; internal set; }
     }
 
     public sealed class Coroutine
@@ -28,13 +27,12 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public static class SceneManager
     {
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return UnityStub.Engine.QueueLoad(sceneBuildIndex); }
-        public static Scene GetActiveScene() { return new Scene { name = UnityStub.Engine.sceneName, buildIndex = UnityStub.Engine.sceneIndex }; }
+        public static Scene GetActiveScene() { return new Scene { name = UnityStub.Engine.sceneName }; }
     }
 }
 
@@ -53,7 +51,6 @@ namespace UnityStub
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static int deferDepth;
         internal static string sceneName = "";
-        internal static int sceneIndex = -1;
 
         public static void RegisterScene(int buildIndex, string name, Action build)
         {
@@ -70,7 +67,6 @@ namespace UnityStub
                 return;
             }
             foreach (GameObject g in roots.ToArray()) if (g && !g.keep) Destroy(g);
-            sceneIndex = buildIndex;
             sceneName = scene.Key;
             deferDepth++;
             try { scene.Value(); }
@@ -90,7 +86,6 @@ namespace UnityStub
                 KeyValuePair<int, AsyncOperation> p = pending[0];
                 pending.RemoveAt(0);
                 LoadScene(p.Key);
-                p.Value.progress = 1f;
                 p.Value.isDone = true;
             }
             foreach (Component c in ActiveComponents())
@@ -121,7 +116,6 @@ namespace UnityStub
             Time.frameCount = 0;
             Input.Reset();
             sceneName = "";
-            sceneIndex = -1;
             Resources.cache.Clear();
             RenderSettings.Reset();
             RenderTexture.active = null;

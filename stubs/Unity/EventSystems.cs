@@ -10,22 +10,17 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData
     {
-        protected readonly EventSystem m_EventSystem;
-        public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-
         public PointerEventData(EventSystem eventSystem = null) : base(eventSystem) { }
 
         public Vector2 position { get; set; }
         public GameObject pointerPress { get; set; }
-        public GameObject pointerEnter { get; set; }
         public Camera enterEventCamera { get; set; }
         public Camera pressEventCamera { get; set; }
-        public InputButton button { get; set; }
     }
 
     public class EventSystem : UIBehaviour
@@ -43,8 +38,5 @@ namespace UnityEngine.EventSystems
         public virtual void OnPointerDown(PointerEventData eventData) { }
         public virtual void OnPointerUp(PointerEventData eventData) { }
         public virtual void OnPointerClick(PointerEventData eventData) { }
-        public virtual void OnBeginDrag(PointerEventData eventData) { }
-        public virtual void OnDrag(PointerEventData eventData) { }
-        public virtual void OnEndDrag(PointerEventData eventData) { }
     }
 }

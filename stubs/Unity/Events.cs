@@ -12,8 +12,6 @@ namespace UnityEngine.Events
         private readonly List<Delegate> _calls = new List<Delegate>();
 
         internal void AddCall(Delegate call) { _calls.Add(call); }
-        // Like Unity, removes every registration of the same target and method.
-        internal void RemoveCall(Delegate call) { _calls.RemoveAll(c => c != null && c.Equals(call)); }
         public void RemoveAllListeners() { _calls.Clear(); }
 
         internal IEnumerable<T> Callable<T>() where T : Delegate
@@ -31,14 +29,12 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { AddCall(call); }
-        public void RemoveListener(UnityAction call) { RemoveCall(call); }
         public void Invoke() { foreach (UnityAction call in Callable<UnityAction>()) call(); }
     }
 
     public abstract class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in Callable<UnityAction<T0>>()) call(arg0); }
     }
 }

@@ -39,7 +39,7 @@ namespace UnityStub
             if (go == null || !go.activeInHierarchy) return;
             PointerEventData data = new PointerEventData(EventSystem.current)
             {
-                position = position, pointerPress = go, pointerEnter = go
+                position = position, pointerPress = go
             };
             List<MonoBehaviour> receivers = new List<MonoBehaviour>();
             foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())

@@ -5,13 +5,10 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
-
     public sealed class Canvas : Behaviour
     {
         public Camera worldCamera { get; set; }
         public float planeDistance { get; set; } = 100f;
-        public RenderMode renderMode { get; set; }
     }
 
     public static class RectTransformUtility
@@ -58,7 +55,6 @@ namespace UnityEngine.UI
             get { return _material != null ? _material : defaultGraphicMaterial; }
             set { _material = value; }
         }
-        public bool raycastTarget { get; set; } = true;
         public virtual void SetAllDirty() { }
     }
 
@@ -66,8 +62,8 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+        public enum Type { Filled }
+        public enum FillMethod { Horizontal, Radial360 }
 
         private float _fillAmount = 1f;
 
@@ -119,15 +115,7 @@ namespace UnityEngine.UI
         private SliderEvent _onValueChanged = new SliderEvent();
 
         public SliderEvent onValueChanged { get { return _onValueChanged; } set { _onValueChanged = value; } }
-        public float minValue { get { return _minValue; } set { if (_minValue != value) { _minValue = value; Set(_value); } } }
-        public float maxValue { get { return _maxValue; } set { if (_maxValue != value) { _maxValue = value; Set(_value); } } }
         public virtual float value { get { return _value; } set { Set(value); } }
-
-        public float normalizedValue
-        {
-            get { return _maxValue == _minValue ? 0f : Math.Clamp((_value - _minValue) / (_maxValue - _minValue), 0f, 1f); }
-            set { this.value = _minValue + (_maxValue - _minValue) * Math.Clamp(value, 0f, 1f); }
-        }
 
         private void Set(float input)
         {
@@ -141,7 +129,6 @@ namespace UnityEngine.UI
     public class Shadow : UIBehaviour
     {
         public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
-        public Vector2 effectDistance { get; set; } = new Vector2(1f, -1f);
     }
 
     public class Outline : Shadow { }
