@@ -29,8 +29,7 @@ public class LauncherTests
     /// <summary>Sample data whose video folder is a new folder of n files v01.. lasting i × 400 s.</summary>
     static JsonNode Folder(int n, out string dir)
     {
-        dir = Path.Combine(Path.GetTempPath(), "launcher-tests", Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
+        dir = TestApp.TempDir();
         JsonNode d = TestApp.Data();
         JsonObject infos = new JsonObject();
         for (int i = 1; i <= n; i++)

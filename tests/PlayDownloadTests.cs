@@ -33,8 +33,7 @@ public class PlayDownloadTests
     /// <summary>A video folder holding a file for each remote id (a downloaded copy).</summary>
     static string Folder(params long[] ids)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "t3-" + Path.GetRandomFileName());
-        Directory.CreateDirectory(dir);
+        string dir = TestApp.TempDir();
         foreach (long id in ids) File.WriteAllBytes(Path.Combine(dir, id + ".mp4"), new byte[16]);
         return dir;
     }

@@ -40,6 +40,18 @@ public static class TestApp
 
     public static JavaHost Host { get { return JavaHost.Current; } }
 
+    static readonly string _tempRoot = Path.Combine(Path.GetTempPath(), "app-tests-" + Environment.ProcessId);
+
+    /// <summary>A new empty folder for a test's files, removed when the test run ends.</summary>
+    public static string TempDir()
+    {
+        if (!Directory.Exists(_tempRoot))
+        {
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(_tempRoot, true);
+        }
+        return Directory.CreateDirectory(Path.Combine(_tempRoot, Guid.NewGuid().ToString("N"))).FullName;
+    }
+
     /// <summary>Loads scene 0 on the data (the sample when null) and runs a few frames.</summary>
     public static void Start(JsonNode data = null)
     {
