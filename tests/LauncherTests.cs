@@ -182,6 +182,25 @@ public class LauncherTests
     }
 
     [Fact]
+    public void Thumbnails_AtMostFiveDownloadAtOnceAndEachIsCached()
+    {
+        TestApp.Launcher();
+        UnityEngine.WWW.LoadSeconds = 1f;
+        var downloader = Client.Controller.ImageDownloaderCoroutine.Instance;
+        var inFlight = downloader.GetType().GetField("_currentCoroutineNum", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        for (int i = 0; i < 8; i++) downloader.Enqueue("file:///no/such/" + i + ".png");
+        int most = 0;
+        for (int frame = 0; frame < 120; frame++)
+        {
+            UnityStub.Engine.Step();
+            most = System.Math.Max(most, (int)inFlight.GetValue(downloader));
+        }
+        Assert.Equal(5, most);
+        for (int i = 0; i < 8; i++) Assert.True(Client.Controller.SpriteManager.Instance.ContainTexturePath("file:///no/such/" + i + ".png"));
+        TestApp.NoErrors();
+    }
+
+    [Fact]
     public void J9_RefreshScansOnlyWhenIdleSpinsAndTheGridShowsTheNewListAndNames()
     {
         string dir;

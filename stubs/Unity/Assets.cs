@@ -344,12 +344,16 @@ namespace UnityEngine
         public string url { get; private set; }
         public byte[] bytes { get; private set; }
         public string error { get; private set; }
-        public bool isDone { get; private set; }
+        // How long a load takes, as the host sets it (0: done by the next frame).
+        public static float LoadSeconds;
+        private readonly float _doneAt;
+        public bool isDone { get { return Time.time >= _doneAt; } }
 
-        // file:// reads the file at once; other URLs fail, as there is no network here.
+        // file:// reads the file; other URLs fail, as there is no network here.
         public WWW(string url)
         {
             this.url = url;
+            _doneAt = Time.time + LoadSeconds;
             bytes = new byte[0];
             if (url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
@@ -358,7 +362,6 @@ namespace UnityEngine
                 catch (Exception e) { error = "Couldn't open file " + path + ": " + e.Message; }
             }
             else error = "Cannot connect to destination host";
-            isDone = true;
         }
 
         // A new texture each read, as in Unity; 8x8 when the data is no image.

@@ -119,6 +119,7 @@ namespace UnityStub
             Resources.cache.Clear();
             RenderSettings.Reset();
             RenderTexture.active = null;
+            WWW.LoadSeconds = 0f;
             UnityEngine.Random.rng = new System.Random(12345);
             Errors.Clear();
         }
