@@ -1,5 +1,5 @@
 // The host's input and output: typed commands become pointer events, input axes, head turns, network
-// changes and frames; "screen" prints what the headset shows.
+// changes, player events, the Java side's messages and frames; "screen" prints what the headset shows.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -85,6 +85,23 @@ public static class Commands
             case "net":
                 if (arg != "wifi" && arg != "mobile" && arg != "none") return "usage: net wifi|mobile|none";
                 JavaSide.JavaHost.Current.SetNetwork(arg != "none", arg == "wifi");
+                break;
+            case "stall":
+            case "fail":
+                MediaPlayerCtrl player = MediaPlayerCtrl.Instance;
+                if (player == null) return "no player in the scene";
+                if (cmd == "stall") player.Stall(Num(arg));
+                else player.Fail();
+                break;
+            case "send":
+                int split = arg.LastIndexOf(' ');
+                if (split < 0) return "usage: send PATH METHOD";
+                string path = arg.Substring(0, split).Trim();
+                GameObject target = Resolve(path);
+                if (target == null) return "no object: " + path;
+                if (!target.activeInHierarchy) output = "inactive: " + path;
+                // The Java side's UnitySendMessage: the method by name on the object's components.
+                target.SendMessage(arg.Substring(split + 1));
                 break;
             default:
                 return "unknown command: " + cmd;

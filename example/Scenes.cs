@@ -403,10 +403,12 @@ public static class Scenes
             progress.AddComponent<LauncherDownloadProgressUI>();
             Txt("Speed", r);
             Transform stateBtn = UI("DownloadStateBtn", r).transform;
-            Btn("ResumeDownloadBtn", stateBtn, "download/Resume");
-            Btn("PauseDownloadBtn", stateBtn, "download/Pause");
+            Button resume = Btn("ResumeDownloadBtn", stateBtn, "download/Resume");
+            Button pause = Btn("PauseDownloadBtn", stateBtn, "download/Pause");
             Txt("LeftTime", r);
-            row.AddComponent<LauncherDownloadItemUI>();
+            LauncherDownloadItemUI item = row.AddComponent<LauncherDownloadItemUI>();
+            resume.onClick.AddListener(item.OnClick);
+            pause.onClick.AddListener(item.OnClick);
             row.AddComponent<DownloadItemEventTrigger>();
         }
         ui.AddComponent<LauncherDownloadUI>();

@@ -233,6 +233,7 @@ public class VideoController : MonoBehaviour
                 //the environment is not change only the video type
                 ApplicationModel.m_videoType = videoType;
                 ApplicationModel.UpdateCinemaMode();
+                this.mMediaPlayerCtrl.SetStereoMode(ApplicationModel.StereoMode);
                 // Network URLs are passed as they are; local paths need the file scheme prefix.
                 if (ApplicationModel.isUrl(ApplicationModel.videoPath))
                 {

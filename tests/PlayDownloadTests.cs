@@ -195,10 +195,12 @@ public class PlayDownloadTests
         Assert.EndsWith("online1.png", TestApp.Get<Image>(row + "Thumbnail").sprite.texture.name);
         Assert.False(Shown(Rows + "1"));
 
-        TestApp.Do("click " + Rows + "0");
+        TestApp.Do("click " + row + "DownloadStateBtn/PauseDownloadBtn");
         Assert.Equal(4, TestApp.Host.Downloads[0].Status);
         TestApp.Do("wait 0.2");
         Assert.True(Shown(row + "DownloadStateBtn/ResumeDownloadBtn") && !Shown(row + "DownloadStateBtn/PauseDownloadBtn"));
+        TestApp.Do("click " + row + "DownloadStateBtn/ResumeDownloadBtn");
+        Assert.Equal(1, TestApp.Host.Downloads[0].Status);
 
         TestApp.Host.Downloads[0].DownloadedSize = 10485760;
         TestApp.Do("wait 2.1");

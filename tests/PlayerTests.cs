@@ -118,6 +118,7 @@ public class PlayerTests
         Do("click Item2");
         Assert.EndsWith("/c.mp4", P.Url);
         Assert.Equal("home1", Scene);
+        Assert.Equal(M.STEREO_MODE_LEFT_RIGHT, P.GetStereoMode());
         Assert.False(On("MovieListUI"));
         Do("exit Volume");
         Do("mouseup");
@@ -361,7 +362,7 @@ public class PlayerTests
     {
         Play(Stream());
         Assert.Equal(S.PLAYING, P.GetCurrentState());
-        P.Stall(3f);
+        Do("stall 3");
         Engine.Run(1.9f);
         Assert.True(P.IsBuffering);
         Assert.False(On("SceneStateUI/Buffering"));
@@ -374,7 +375,7 @@ public class PlayerTests
         Assert.False(On("SceneStateUI/Buffering"));
         Engine.Run(1f);
         int position = P.GetSeekPosition();
-        P.Fail();
+        Do("fail");
         Engine.Run(1.5f);
         Assert.Equal(S.PLAYING, P.GetCurrentState());
         Assert.InRange(P.GetSeekPosition(), position, position + 1000);
@@ -388,7 +389,7 @@ public class PlayerTests
         Assert.Equal("当前处于非WiFi网络", Txt("MessageBoxUI/Title"));
         Do("click CancelBtn");
         Assert.Equal(S.PAUSED, P.GetCurrentState());
-        Tap();
+        Do("send VideoController OnShowCommand");
         Do("click PlayBtn");
         Assert.Equal("当前为非Wifi网络", Txt("MessageBoxUI/Title"));
         Assert.Equal(S.PAUSED, P.GetCurrentState());

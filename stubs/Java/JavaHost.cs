@@ -1,4 +1,4 @@
-// Stand-in for the app's Java side, its state: device, preferences, intent, local video folder, catalogue, streams, downloads and statistics, loaded from a JSON data file (fields in stubs/DATA.md).
+// Stand-in for the app's Java side, its state: device, preferences, intent, local video folder, catalogue, streams, downloads and statistics, loaded from a JSON data file (fields in the README).
 using System;
 using System.Collections.Generic;
 using System.IO;
