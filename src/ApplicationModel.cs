@@ -208,9 +208,8 @@ public class ApplicationModel
         else
         {
             string playModeKey = string.Empty;
-            // The 180 keys are only chosen inside the 360 branch, so a type with TYPE_180 but not
-            // TYPE_360 loads the flat cinema scene and records a flat key.
-            if (is360CinemaMode)
+            // A 180 type plays in the panoramic scene as a 360 one does, with or without TYPE_360.
+            if (is360CinemaMode || is180CinemaMode)
             {
                 if (StereoMode == StereoMode.STEREO_MODE_LEFT_RIGHT)
                 {
@@ -507,8 +506,8 @@ public class ApplicationModel
         ApplicationModel.videoPath = videoPath;
         _UpdateCurrentVideoItem();
 
-        // Uses server codes only, ignoring any user-saved pattern for this path.
-        m_videoType = ConvertToVideoType(VideoData.ViewType, VideoData.ThreeDType);
+        // The pattern the user saved for this path first, as a local file's layout is found.
+        m_videoType = GetLocalVideoPattern(VideoData);
 
         UpdateCinemaMode();
         LoadSceneByCinemaMode();

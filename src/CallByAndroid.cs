@@ -14,7 +14,7 @@ public class CallByAndroid : MonoBehaviour {
 
     private static CallByAndroid _instance;
 
-    void OnDestory()
+    void OnDestroy()
     {
         AndroidJavaClass UnityCallbackClass = new AndroidJavaClass("com.mi.dlabs.vr.bridgeforunity.callback.UnityCallback");
 
@@ -24,7 +24,10 @@ public class CallByAndroid : MonoBehaviour {
         UnityCallbackClass.CallStatic("setStreamUrlLoadCallback", null);
         UnityCallbackClass.CallStatic("setLocaVideolLoadCallback", null);
         UnityCallbackClass.CallStatic("setLocaVideolScanCallback", null);
-        LogUtil.LogWithPrefix("CallByAndroid OnDestory!", PREFIX);
+        UnityCallbackClass.CallStatic("setSetBrightnessCallback", null);
+        UnityCallbackClass.CallStatic("setNetworkChangeCallback", null);
+        UnityCallbackClass.CallStatic("setPlayerControlCallback", null);
+        LogUtil.LogWithPrefix("CallByAndroid OnDestroy!", PREFIX);
     }
 
     /// <summary>

@@ -42,6 +42,15 @@ public class MovieRenderTexture : MonoBehaviour {
         RenderSettings.ambientIntensity = Mathf.Lerp(minAmbientIntensity,maxAmbientIntensity, lum);
         RenderTexture.active = prevRenderTarget;
     }
+
+    void OnDestroy()
+    {
+        // Both textures were made in Awake, so they are released with the component.
+        _camera.targetTexture = null;
+        _renderTexture.Release();
+        Destroy(_renderTexture);
+        Destroy(_texture);
+    }
     #endregion
 
     Vector3 CountPixelInfo()

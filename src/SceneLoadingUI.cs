@@ -26,7 +26,7 @@ public class SceneLoadingUI : MonoBehaviour
         Show(false);
     }
 
-    void OnDestory()
+    void OnDestroy()
     {
         Instance = null;
     }

@@ -26,13 +26,17 @@ public class UIHintTextEffect : EventTrigger {
 
 	public override void OnPointerEnter (PointerEventData eventData)
 	{
-		base.OnPointerDown(eventData);
-		_hintTextGo.SetActive (true);
+		base.OnPointerEnter(eventData);
+		if (null != _hintTextGo) {
+			_hintTextGo.SetActive (true);
+		}
 	}
 
 	public override void OnPointerExit (UnityEngine.EventSystems.PointerEventData eventData)
 	{
-		base.OnPointerDown( eventData);
-		_hintTextGo.SetActive (false);
+		base.OnPointerExit( eventData);
+		if (null != _hintTextGo) {
+			_hintTextGo.SetActive (false);
+		}
 	}
 }

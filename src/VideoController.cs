@@ -220,7 +220,7 @@ public class VideoController : MonoBehaviour
                 ApplicationModel.UpdateCinemaMode();
                 ApplicationModel.LoadSceneByCinemaMode();
             }
-            else if ((videoType & Client.UI.Data.Video.TYPE_360) != (ApplicationModel.m_videoType & Client.UI.Data.Video.TYPE_360))
+            else if (((videoType & (Client.UI.Data.Video.TYPE_360 | Client.UI.Data.Video.TYPE_180)) == 0) != ((ApplicationModel.m_videoType & (Client.UI.Data.Video.TYPE_360 | Client.UI.Data.Video.TYPE_180)) == 0))
             {
                 this.mMediaPlayerCtrl.UnLoad();
 

@@ -339,6 +339,35 @@ public class LauncherTests
         TestApp.NoErrors();
     }
 
+    /// <summary>A module reply for a category the user has since left changes no grid.</summary>
+    [Fact]
+    public void ModuleReplyForACategoryNoLongerChosenIsOnlyCached()
+    {
+        JsonNode d = TestApp.Data();
+        d["localModules"] = new JsonObject { ["101"] = d["modules"]["101"].DeepClone() };
+        TestApp.Launcher(d);
+        TestApp.Do("click LauncherMenuUI/Button1");
+        Assert.Equal("深海探秘全景之旅", Txt("Page0/Image0/ContentLayout/MainText"));
+        TestApp.Do("click LauncherMenuUI/Button0");
+        TestApp.Do("wait 0.3");
+        Assert.IsType<LocalVideoListModel>(VideoListModelManager.Instance.GetVideoListModel());
+        Assert.Equal("海边日出", Txt("Page0/Image0/ContentLayout/MainText"));
+        TestApp.NoErrors();
+    }
+
+    /// <summary>A main-tab reply that comes after the launcher has gone reaches no destroyed menu.</summary>
+    [Fact]
+    public void J3_MainTabReplyAfterLeavingTheLauncher()
+    {
+        TestApp.Launcher();
+        TestApp.Do("click Page0/Image0");
+        TestApp.Do("wait 1");
+        Assert.Equal("MoviePlayer360Stereo", SceneManager.GetActiveScene().name);
+        J.UnityCallback.Content.Invoke("remoteVideo3DMainTabLoadedCompleted", new object[] { "", TestApp.Host.RemoteMainTab });
+        TestApp.Do("wait 0.2");
+        TestApp.NoErrors();
+    }
+
     [Fact]
     public void NameClip_ThirtyPixelsACharacterOfTheTileWidth()
     {

@@ -155,8 +155,8 @@ public class PiecesTests
         foreach (GameObject go in new[] { hoverNew, ui, tile, hint }) UnityStub.Pointer.Exit(go);
         Engine.Step(1f);
         Assert.False(hoverChild.activeSelf || hintText.activeSelf);
-        Assert.Equal(1f, ui.transform.localScale.x, 4);
-        Assert.Equal(-0.07f, tile.transform.localPosition.z, 4);
+        Assert.Equal(1.075f, ui.transform.localScale.x, 4);
+        Assert.Equal(-0.085f, tile.transform.localPosition.z, 4);
         Assert.Empty(Engine.Errors);
     }
 

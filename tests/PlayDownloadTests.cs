@@ -93,6 +93,23 @@ public class PlayDownloadTests
         TestApp.NoErrors();
     }
 
+    [Fact]
+    public void J6_ALocalCopyPlaysInTheLayoutSavedForItsPath()
+    {
+        JsonNode data = TestApp.Data();
+        string folder = Folder(1001);
+        data["videoFolder"] = folder;
+        data["downloads"] = new JsonArray(Dl(1001, 8));
+        data["preferences"][Path.Combine(folder, "1001.mp4")] = 11;
+        TestApp.Launcher(data);
+        OpenOnline();
+        TestApp.Do("click Page0/Image0");
+        TestApp.Do("wait 1");
+        Assert.Equal("MoviePlayer360Stereo", Scene);
+        Assert.Equal(MediaPlayerCtrl.STEREO_MODE.STEREO_MODE_LEFT_RIGHT, MediaPlayerCtrl.Instance.GetStereoMode());
+        TestApp.NoErrors();
+    }
+
     /// <summary>Definition 0 is 2K, 1 is 4K, 2 (auto) 4K on Wi-Fi and 2K on mobile data.</summary>
     [Theory]
     [InlineData(0, true, "2k")]
@@ -205,6 +222,11 @@ public class PlayDownloadTests
         TestApp.Host.Downloads[0].DownloadedSize = 10485760;
         TestApp.Do("wait 2.1");
         Assert.Equal("50%", Txt(row + "Progress/Text"));
+        // A sync answered with no list keeps the list to sync with.
+        JavaSide.UnityCallback.DownloadList.Invoke("queryDownloadDetailInfoCompleted", new object[] { "", null });
+        TestApp.Host.Downloads[0].DownloadedSize = 15728640;
+        TestApp.Do("wait 2.1");
+        Assert.Equal("75%", Txt(row + "Progress/Text"));
 
         TestApp.Do("click ButtonController/BackBtn");
         Assert.False(Shown("LauncherDownloadUI"));
@@ -222,6 +244,8 @@ public class PlayDownloadTests
         for (int i = 1; i <= 8; i++) list.Add(Dl(i, i <= 4 ? (i == 2 ? 4 : 1) : 8, thumbs[i % 3]));
         data["downloads"] = list;
         TestApp.Launcher(data);
+        // The manager's page buttons are its own: the grid's pager may be gone.
+        UnityEngine.Object.Destroy(TestApp.Find("LauncherControllButtonUI"));
         TestApp.Do("click DownloadStatusNew");
         TestApp.Do("wait 0.5");
         Assert.False(Shown("launcherUI"));

@@ -398,6 +398,21 @@ public class PlayerTests
         TestApp.NoErrors();
     }
 
+    [Fact]
+    public void ListPick_A180VideoLoadsThePanoramicScene()
+    {
+        JsonNode d = Local("b.mp4", 0, 0);
+        d["localVideos"]["c.mp4"]["pattern"] = 5;
+        Play(d);
+        Tap();
+        Do("click MovieListBtn");
+        Do("click Item2");
+        Engine.Run(0.5f);
+        Assert.Equal("MoviePlayer360Stereo", Scene);
+        Assert.EndsWith("/c.mp4", P.Url);
+        TestApp.NoErrors();
+    }
+
     [Theory]
     [InlineData(1, 10.5f, 1, 14f, 1)]
     [InlineData(1, 10.5f, 2, 14f, 1)]

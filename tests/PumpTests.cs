@@ -58,7 +58,7 @@ public class PumpTests
         var replies = new List<Tuple<Action, Func<bool>>>();
         Action<Action, Func<bool>> add = (ask, handled) => replies.Add(Tuple.Create(ask, handled));
         add(UnityBridge.getRemoteVideo3DMainTab, () => Names(menu.GetMenuItemEnumerator()).Count == 3);
-        add(() => UnityAndroidBridge.GetRemoteVideo3DModule(101, 4), () => VideoListModelManager.Instance.GetVideoListModel().GetTotalPageNum() == 1);
+        add(() => VideoListModelManager.Instance.LoadVideoListModel(new ContentItem(101, 4)), () => VideoListModelManager.Instance.GetVideoListModel().GetTotalPageNum() == 1);
         add(() => UnityAndroidBridge.GetRemoteVideo3DMoreList(101, 4, 8, 2, ""), () => more == 1);
         add(() => UnityBridge.loadVideoThumbnail(A), () => ("" + SpriteManager.Instance.GetTexturePath(A)).EndsWith("a.png"));
         add(UnityBridge.getVideoDownloadList, () => Listed(1003));

@@ -101,7 +101,7 @@ public class StartupTests
     [InlineData(1, false, false, MediaPlayerCtrl.STEREO_MODE.STEREO_MODE_NON, "playmod_sq")]
     [InlineData(9, false, false, MediaPlayerCtrl.STEREO_MODE.STEREO_MODE_LEFT_RIGHT, "playmod_sq_lr")]
     [InlineData(25, false, false, MediaPlayerCtrl.STEREO_MODE.STEREO_MODE_LEFT_RIGHT, "playmod_sq_lr")]
-    [InlineData(5, false, true, MediaPlayerCtrl.STEREO_MODE.STEREO_MODE_NON, "playmod_sq")]
+    [InlineData(5, false, true, MediaPlayerCtrl.STEREO_MODE.STEREO_MODE_NON, "playmod_180")]
     [InlineData(3, true, false, MediaPlayerCtrl.STEREO_MODE.STEREO_MODE_NON, "playmod_360")]
     [InlineData(19, true, false, MediaPlayerCtrl.STEREO_MODE.STEREO_MODE_TOP_BOTTOM, "playmod_360_ud")]
     [InlineData(15, true, true, MediaPlayerCtrl.STEREO_MODE.STEREO_MODE_LEFT_RIGHT, "playmod_180_lr")]
@@ -118,7 +118,7 @@ public class StartupTests
         Assert.Equal(is180, ApplicationModel.is180CinemaMode);
         Assert.Equal(stereo, ApplicationModel.StereoMode);
         Assert.Equal(1, PlayCount(key));
-        Assert.Equal(is360 ? "MoviePlayer360Stereo" : "home1", Scene);
+        Assert.Equal(is360 || is180 ? "MoviePlayer360Stereo" : "home1", Scene);
     }
 
     [Fact]

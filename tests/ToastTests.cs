@@ -89,6 +89,12 @@ public class ToastTests
         box.ShowOKCancelStyle("T", "C", () => ok++, () => cancel++);
         TestApp.Do("click MessageBoxUI/CancelBtn");
         Assert.Equal((1, 1, 1), (ok, cancel, confirm));
+        // A box the OK action opens stays shown, with its own callback.
+        box.ShowOKCancelStyle("T", "C", () => box.ShowConfirmStyle("T2", "C2", () => confirm++), null);
+        TestApp.Do("click MessageBoxUI/OKBtn");
+        Assert.True(box.gameObject.activeSelf);
+        TestApp.Do("click MessageBoxUI/ConfirmBtn");
+        Assert.Equal((1, 1, 2), (ok, cancel, confirm));
         UIToastQueue.Enqueue("t");
         Engine.Step();
         Assert.Same(TestApp.Get<Camera>("Main Camera Left"), TestApp.Get<Canvas>("LeftToastCanvas").worldCamera);

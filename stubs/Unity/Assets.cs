@@ -101,6 +101,7 @@ namespace UnityEngine
     {
         public static RenderTexture active { get; set; }
         public RenderTexture(int width, int height, int depth) { Resize(width, height); }
+        public void Release() { Resize(0, 0); }
     }
 
     public class Sprite : Object
@@ -339,7 +340,7 @@ namespace UnityEngine
         }
     }
 
-    public class WWW
+    public class WWW : IDisposable
     {
         public string url { get; private set; }
         public byte[] bytes { get; private set; }
@@ -363,6 +364,8 @@ namespace UnityEngine
             }
             else error = "Cannot connect to destination host";
         }
+
+        public void Dispose() { bytes = new byte[0]; }
 
         // A new texture each read, as in Unity; 8x8 when the data is no image.
         public Texture2D texture

@@ -38,6 +38,7 @@ namespace UnityEngine
             GameObject g = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
             if (g) g.keep = true;
         }
+        public static void Destroy(Object obj) { Engine.Destroy(obj); }
         public static Object FindObjectOfType(Type type)
         {
             foreach (Component c in Engine.ActiveComponents()) if (type.IsInstanceOfType(c)) return c;

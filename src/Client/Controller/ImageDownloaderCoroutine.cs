@@ -72,16 +72,19 @@ namespace Client.Controller
                 yield break;
             }
 
+            // Each read of www.texture makes a new texture, so it is read once.
+            Texture2D texture = www.texture;            
+            www.Dispose();
             // An 8x8 texture is the placeholder WWW returns when the data is not an image, so it
             // is cached as a failure.
-            if (www.texture.width == 8 && www.texture.height == 8)
+            if (texture.width == 8 && texture.height == 8)
             {
+                Destroy(texture);
                 SpriteManager.Instance.AddTexture(imageUrl, null);
                 _currentCoroutineNum -= 1;
                 yield break;
             }
 
-            Texture2D texture = www.texture;            
             SpriteManager.Instance.AddTexture(imageUrl, texture);
             _currentCoroutineNum--;
         }

@@ -172,7 +172,7 @@ namespace Client.UI
 				if (null != MovieUI.Instance) {
 					MovieUI.Instance.UpdateCurrentTime (targetSeekTo);
 				}
-			} else {
+			} else if (null != MovieUI.Instance) {
 				MovieUI.Instance.UpdateCurrentTime (0);
 			}
 		}

@@ -204,8 +204,8 @@ namespace Client.ByAndroid.Message
                 break;
                 case "networkChange":
                 int networkIndex;
-                // Key holds a bitmask: bit 0x02 means WiFi, 0x01 means mobile. A value that does
-                // not parse is ignored.
+                // Key holds NetworkChangeCallback's bits: 0x02 means connected, 0x01 means WiFi. A
+                // value that does not parse is ignored.
                 if (int.TryParse(baseMessage.Key, out networkIndex))
                 {
                     bool isWifiConnected = (networkIndex & 0x02) != 0;

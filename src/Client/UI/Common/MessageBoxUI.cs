@@ -85,34 +85,37 @@ namespace Client.UI.Common
 
         private void _OnClickOKBtn()
         {
-            if(null != _onOk)
-            {
-                _onOk();
-            }
-            // Callbacks are cleared after each click so one dialog's action cannot run for a later
-            // one.
+            Action onOk = _onOk;
+            // Callbacks are cleared and the box hidden before the action runs, so one dialog's
+            // action cannot run for a later one, and a box the action opens stays shown.
             _ClearAllActions();
             gameObject.SetActive(false);
+            if(null != onOk)
+            {
+                onOk();
+            }
         }
 
         private void _OnClickCancelBtn()
         {
-            if(null != _onCancel)
-            {
-                _onCancel();
-            }
+            Action onCancel = _onCancel;
             _ClearAllActions();
             gameObject.SetActive(false);
+            if(null != onCancel)
+            {
+                onCancel();
+            }
         }
 
         private void _OnClickConfirmBtn()
         {
-            if (null != _onConfirm)
-            {
-                _onConfirm();
-            }
+            Action onConfirm = _onConfirm;
             _ClearAllActions();
             gameObject.SetActive(false);
+            if (null != onConfirm)
+            {
+                onConfirm();
+            }
         }
 
         private void _ClearAllActions()

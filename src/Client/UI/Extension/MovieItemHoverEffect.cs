@@ -14,6 +14,7 @@ namespace Client.UI.Extension
 
         private float _from;
         private float _to;
+        private float _startTime;
         private float _speed = 0.15f;
         private readonly float _bigFacter = -0.1f;
         private bool _isPointerEnter;
@@ -46,9 +47,8 @@ namespace Client.UI.Extension
 
         private void Update()
         {
-            // Lerp clamps t to 0..1 and Time.time only grows, so after about 6.7 seconds of play
-            // (0.15 * 6.7 ≈ 1) the tile snaps straight to _to with no visible easing.
-            float value = Mathf.Lerp(_from, _to, _speed*Time.time);
+            // Eases over about 6.7 seconds (0.15 * 6.7 ≈ 1) from the last enter or exit.
+            float value = Mathf.Lerp(_from, _to, _speed*(Time.time - _startTime));
             _rectTransform.localPosition = new Vector3(_rectTransform.localPosition.x, _rectTransform.localPosition.y, value);
             // Refreshing the hidden counter every frame while hovered keeps playback controls from
             // hiding.
@@ -78,6 +78,7 @@ namespace Client.UI.Extension
             // A negative Z moves the tile toward the viewer, so hovering raises it by 0.1.
             _to = _bigFacter;
             _from = 0;
+            _startTime = Time.time;
 
             _isPointerEnter = true;
         }
@@ -87,6 +88,7 @@ namespace Client.UI.Extension
             base.OnPointerExit(eventData);
             _to = 0;
             _from = _bigFacter;
+            _startTime = Time.time;
             _isPointerEnter = false;
         }
 

@@ -11,6 +11,7 @@ namespace Client.UI.Extension
 		private float _speed = 0.5f;
 		private float _from = 1f;
 		private float _to = 1f;
+		private float _startTime;
 
 		void Awake ()
 		{
@@ -34,9 +35,8 @@ namespace Client.UI.Extension
 		// Update is called once per frame
 		void Update ()
 		{
-			// Lerp factor uses Time.time since startup, not time since hover, so after the first 2
-			// s (0.5 × 2 = 1) the scale snaps to the target rather than easing.
-			float scale = Mathf.Lerp (_from, _to, _speed * Time.time);
+			// Eases over 2 s (0.5 × 2 = 1) from the last enter or exit.
+			float scale = Mathf.Lerp (_from, _to, _speed * (Time.time - _startTime));
 			_rectTransform.localScale = new Vector3 (scale, scale, 1);
 
 			// Hovering keeps the video controls from auto-hiding.
@@ -47,9 +47,10 @@ namespace Client.UI.Extension
 
 		public override void OnPointerEnter (PointerEventData eventData)
 		{
-			base.OnPointerDown (eventData);
+			base.OnPointerEnter (eventData);
 			_to = _bigFacter;
 			_from = 1f;
+			_startTime = Time.time;
 			_isPointerEnter = true;
 		}
 
@@ -58,6 +59,7 @@ namespace Client.UI.Extension
 			base.OnPointerExit (eventData);
 			_to = 1f;
 			_from = _bigFacter;
+			_startTime = Time.time;
 			_isPointerEnter = false;
 		}
 	}

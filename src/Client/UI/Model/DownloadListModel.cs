@@ -32,9 +32,9 @@ namespace Client.UI.Model
         /// </summary>
         public void SetData(AndroidJavaObject data)
         {
-            _cachedDownloadRequestList = data;
             if (data != null)
             {
+                _cachedDownloadRequestList = data;
                 // Cleared before rebuilding so entries from the last sync are not duplicated.
                 _downloadRequestList.Clear();
                 int size = data.Call<int>("size");

@@ -21,6 +21,8 @@ namespace Client.UI.Model
 
         private static VideoListModelManager _instance = new VideoListModelManager();
 
+        private ContentItem _currentContentItem;
+
         private Dictionary<ContentItem, VideoMainList3DContentData> _cachedResult = new Dictionary<ContentItem, VideoMainList3DContentData>();
 
         public VideoListModelManager()
@@ -45,6 +47,7 @@ namespace Client.UI.Model
         {
             if (contentItem != null)
             {
+                _currentContentItem = contentItem;
                 // An ID of -1 picks the local video list; every other ID is treated as online
                 // content.
                 if (contentItem.ID == -1)
@@ -128,12 +131,15 @@ namespace Client.UI.Model
                     _cachedResult.Add(contentItem, cachedData);
                 }
 
-                // The model is switched to this item even if another item was chosen since the
-                // request.
-                _videoListModel = new OnlineVideoListModel(cachedData);
-                if (OnDataChanged != null)
+                // The model is switched only while this item is still the chosen one; a late reply
+                // for an earlier choice is only cached.
+                if (contentItem.Equals(_currentContentItem))
                 {
-                    OnDataChanged();
+                    _videoListModel = new OnlineVideoListModel(cachedData);
+                    if (OnDataChanged != null)
+                    {
+                        OnDataChanged();
+                    }
                 }
             }
         }

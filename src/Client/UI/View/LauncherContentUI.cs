@@ -53,8 +53,14 @@ namespace Client.UI.View
             }
         }
 
-        void OnDestory()
+        void OnDestroy()
         {
+            // The manager's handlers are released only while they still point here.
+            if (VideoListModelManager.Instance.OnDataChanged == this.OnVideoListModelChanged)
+            {
+                VideoListModelManager.Instance.OnDataChanged = null;
+                VideoListModelManager.Instance.OnMoreDataReceived = null;
+            }
             Instance = null;
         }
 

@@ -32,7 +32,7 @@ namespace Client.UI.View
             _OnShow();
         }
 
-        void Destory()
+        void OnDestroy()
         {
             _RemoveListeners();
             Instance = null;

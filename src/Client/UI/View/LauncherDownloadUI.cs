@@ -57,7 +57,7 @@ namespace Client.UI.View
 			Show(false);
 		}
 
-		void OnDestory()
+		void OnDestroy()
 		{
 			Instance = null;
 		}
@@ -233,14 +233,11 @@ namespace Client.UI.View
 				DownloadListModel.Instance.GetDownloadingPageCount(ITEM_PER_PAGE)
 				: DownloadListModel.Instance.GetDownloadedPageCount(ITEM_PER_PAGE);
 
-			if (null != LauncherControllButtonUI.Instance)
-			{
-				_prevBtn.interactable = _pageIndex > 0;
-				// The curved mesh is rebuilt after each interactable change.
-				_prevBtnCurvedEffect.ReconstructGraphic();
-				_nextBtn.interactable = _pageIndex < totalPageNumber-1;
-				_nextBtnCurvedEffect.ReconstructGraphic();
-			}
+			_prevBtn.interactable = _pageIndex > 0;
+			// The curved mesh is rebuilt after each interactable change.
+			_prevBtnCurvedEffect.ReconstructGraphic();
+			_nextBtn.interactable = _pageIndex < totalPageNumber-1;
+			_nextBtnCurvedEffect.ReconstructGraphic();
 			
 			LogUtil.LogWithPrefix("_RefreshDownloadItems End!", TAG_PREFIX);
 		}

@@ -128,7 +128,12 @@ namespace Client.UI.View
             }
             else
             {
-                // The sprite covers the whole texture with a centred pivot.
+                // The sprite made for the last texture goes first; the sprite covers the whole
+                // texture with a centred pivot.
+                if (null != _image.sprite)
+                {
+                    Destroy(_image.sprite);
+                }
                 _image.sprite = Sprite.Create(texture as Texture2D, 
                                               new Rect(0, 0, texture.width, texture.height), 
                                               new Vector2(0.5f, 0.5f));

@@ -41,9 +41,14 @@ namespace Client.UI.View
             _OnShow();
         }
 
-        void Destory()
+        void OnDestroy()
         {
             _RemoveListeners();
+            LauncherMenuModel model = Unique.Singleton<LauncherMenuModel>.Instance;
+            if (model.OnDataChanged == _Refresh)
+            {
+                model.OnDataChanged = null;
+            }
             Instance = null;
         }
 

@@ -60,11 +60,12 @@ namespace Client.UI.View
         }
 
         /// <summary>
-        /// Re-places tiles using the bounds kept from the last fill.
+        /// Re-places tiles using the bounds of the page last filled, shifted by x.
         /// </summary>
         public void SetOffsetX(float x)
         {
             _x = x;
+            _bounds = VideoListModelManager.Instance.GetVideoListModel().GetBoundsEnumerator(_pageIndex);
 
             _LocateOnSurface();
         }
@@ -76,7 +77,7 @@ namespace Client.UI.View
         {
             LogUtil.LogWithPrefix("~~~~~~~~~~~~~_FillVideoContent Start~~~~~~~~~");
             IEnumerator<Video> enumerator = VideoListModelManager.Instance.GetVideoListModel().GetVideoEnumerator(_pageIndex);
-            // Kept for later SetOffsetX calls.
+            // Read once by the _LocateOnSurface that follows.
             _bounds = VideoListModelManager.Instance.GetVideoListModel().GetBoundsEnumerator(_pageIndex);
 
             int index = 0;
@@ -118,7 +119,20 @@ namespace Client.UI.View
         {
             MathSurfaceLocater mathSurfaceLocater = MathSurfaceLocater.Instance;
             
-            mathSurfaceLocater.LocateItems(_bounds, _GameObjectEnumerator(), true);
+            mathSurfaceLocater.LocateItems(_OffsetBoundsEnumerator(), _GameObjectEnumerator(), true);
+        }
+
+        /// <summary>
+        /// The page's bounds moved across by the horizontal offset _x.
+        /// </summary>
+        private IEnumerator<Bounds> _OffsetBoundsEnumerator()
+        {
+            while (_bounds.MoveNext())
+            {
+                Bounds bounds = _bounds.Current;
+                bounds.center += new Vector3(_x, 0, 0);
+                yield return bounds;
+            }
         }
 
         /// <summary>

@@ -74,9 +74,8 @@ namespace Client.UI.View
         {
             gameObject.SetActive(isShow);
             _launcherUIObj.SetActive(isShow);
-            // Showing or hiding always clears the mark image, even while NeedShowMsgImage is still
-            // true.
-            _newDownloadMsgImageGo.SetActive(false);
+            // The mark follows NeedShowMsgImage, so a download not yet looked at stays marked.
+            _newDownloadMsgImageGo.SetActive(NeedShowMsgImage);
             if (isShow == true)
             {
                 UnityAndroidBridge.GetVideoDownloadList();

@@ -24,7 +24,7 @@ namespace Client.UI.View.Download
             // The full width is measured once, so later changes to the layout are not picked up.
             _totalWidth = transform.GetComponent<RectTransform>().rect.width;
             _curvedEffect = _progress.GetComponent<CurvedUIVertexEffect>();
-            Progress = UnityEngine.Random.Range(0, 1.0f);
+            Progress = 0;
         }
 
         public float Progress
