@@ -321,14 +321,14 @@ public class ApplicationModel
         return value;
     }
 
-    static public void SaveInt(string key, int i)
+    static public void SaveInt(string key, int value)
     {
         AndroidJavaObject setting = new AndroidJavaObject("com.mi.lanvarel.vr.bridgeforunity.bridge.PreferenceBridge");
         AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
-        setting.CallStatic("putInt", currentActivity, key, i);
-        LogUtil.LogWithPrefix(string.Format("-------------------SaveInt key:{0}, value:{1}", key, i.ToString()));
+        setting.CallStatic("putInt", currentActivity, key, value);
+        LogUtil.LogWithPrefix(string.Format("-------------------SaveInt key:{0}, value:{1}", key, value.ToString()));
     }
 
     static public bool LoadSavedBool(string key)
@@ -372,47 +372,47 @@ public class ApplicationModel
     /// Lookup order: streams use server codes only; local files use a user-saved pattern, then
     /// server codes when both are known, then the native detector, and finally 0.
     /// </summary>
-    static public int GetLocalVideoPattern(Video VideoData)
+    static public int GetLocalVideoPattern(Video video)
     {
-        if(VideoData.IsStream)
+        if(video.IsStream)
         {
-            int videopattern = ConvertToVideoType(VideoData.ViewType,VideoData.ThreeDType);
+            int videopattern = ConvertToVideoType(video.ViewType,video.ThreeDType);
 
             Debug.Log("GetLocalVideoPattern result(IsStream)： " + videopattern);
             return videopattern;
         }
 
         // -1 is the "nothing saved" sentinel and must never be stored as a real pattern.
-        int selectedPattern = LoadSavedInt(VideoData.LocalPath, -1);
+        int selectedPattern = LoadSavedInt(video.LocalPath, -1);
         if(selectedPattern != -1)
         {
             Debug.Log("GetLocalVideoPattern result(Selected): " + selectedPattern);
             return selectedPattern;
         }
 
-        if(VideoData.ViewType != -1 && VideoData.ThreeDType != -1)
+        if(video.ViewType != -1 && video.ThreeDType != -1)
         {
-            int downloadedPattern = ConvertToVideoType(VideoData.ViewType,VideoData.ThreeDType);
+            int downloadedPattern = ConvertToVideoType(video.ViewType,video.ThreeDType);
             Debug.Log("GetLocalVideoPattern result(Downloaded): " + downloadedPattern);
             return downloadedPattern;
         }
 
-        int type2 = 0;
+        int detectedPattern = 0;
 
-        // If the native detector throws, type2 stays 0, which the m_videoType setter turns into
-        // savedVideoType.
+        // If the native detector throws, detectedPattern stays 0, which the m_videoType setter
+        // turns into savedVideoType.
         try
         {
             AndroidJavaObject ajo = new AndroidJavaObject("com.bratelix.videotexture.VideoTexture");
-            type2 = ajo.CallStatic<int>("getVideoPattern", VideoData.LocalPath);
+            detectedPattern = ajo.CallStatic<int>("getVideoPattern", video.LocalPath);
         }
         catch (System.Exception ex)
         {
             LogUtil.LogWithPrefix("GetLocalVideoPattern error:" + ex.ToString());
         }
 
-        Debug.Log("GetLocalVideoPattern result(AI): " + type2);
-        return type2;
+        Debug.Log("GetLocalVideoPattern result(AI): " + detectedPattern);
+        return detectedPattern;
     }
 
     /// <summary>

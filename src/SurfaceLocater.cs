@@ -64,8 +64,8 @@ public class SurfaceLocater : MonoBehaviour
     {
         Bounds bounds = _meshFilter.mesh.bounds;
         Vector3 vmin = transform.TransformPoint (bounds.center - bounds.extents);
-        Vector3 mmax = transform.TransformPoint (bounds.center + bounds.extents);
-        _uiWorldBounds.SetMinMax (vmin, mmax);
+        Vector3 vmax = transform.TransformPoint (bounds.center + bounds.extents);
+        _uiWorldBounds.SetMinMax (vmin, vmax);
 
         _halfWidth = Mathf.Abs (_uiWorldBounds.extents.x);
         _halfHeight = Mathf.Abs (_uiWorldBounds.extents.y);
@@ -94,10 +94,10 @@ public class SurfaceLocater : MonoBehaviour
         // The bounds centre is read as a rate across the surface, for example x 0.5 gives
         // 2·0.5·_hAngle.
         float xRate = angleCoordBounds.center.x;
-        float yLate = angleCoordBounds.center.y;
+        float yRate = angleCoordBounds.center.y;
 
         float hAngle = _hAngle * xRate * 2;
-        float vAngle = _vAngle * yLate * 2;
+        float vAngle = _vAngle * yRate * 2;
         // The ray lies flat in the horizontal plane with a fixed z of 1, so only the horizontal
         // angle steers it; vAngle is computed but not used.
         Vector3 direction = new Vector3 (Mathf.Tan (hAngle), 0, 1);
@@ -106,7 +106,7 @@ public class SurfaceLocater : MonoBehaviour
         if(Physics.Raycast (_mainCameraTransform.position, direction, out mRayHit, Mathf.Infinity, _layerMask))
         {
             // Height comes from the rate times the full height, not from the hit point.
-            pointCoordBounds.center = new Vector3 (mRayHit.point.x, yLate * 2 * _halfHeight, mRayHit.point.z);
+            pointCoordBounds.center = new Vector3 (mRayHit.point.x, yRate * 2 * _halfHeight, mRayHit.point.z);
             // The item faces along the flipped surface normal, that is away from the surface.
             Vector3 normal = -mRayHit.normal;
             oritetion = Quaternion.LookRotation (normal);

@@ -51,10 +51,10 @@ public class VideoItemController : MonoBehaviour {
 
   private void listAllFiles(){
     // A relative path, resolved against the process working directory.
-    DirectoryInfo d = new DirectoryInfo("sdcard//");
-    if(d.Exists){
+    DirectoryInfo dir = new DirectoryInfo("sdcard//");
+    if(dir.Exists){
       // Only top-level .mp4 files are listed; subfolders are not searched.
-      FileInfo[] infos = d.GetFiles("*.mp4");
+      FileInfo[] infos = dir.GetFiles("*.mp4");
       foreach(FileInfo info in infos){
         VideoItem item = new VideoItem();
         item.name = info.Name;

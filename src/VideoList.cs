@@ -20,8 +20,8 @@ public class VideoList : MonoBehaviour {
     }
 
     // One row more than the full rows; the break in the inner loop skips slots past the last item.
-    int maxCol = videoItems.Length / ROW_SIZE + 1;
-    for(int i = 0; i < maxCol; ++i){
+    int rowCount = videoItems.Length / ROW_SIZE + 1;
+    for(int i = 0; i < rowCount; ++i){
       for(int j = 0; j < ROW_SIZE; ++j){
         // Stops at the last video, e.g. 7 videos fill 5 on the first row and 2 on the second.
         if(i * ROW_SIZE + j >= videoItems.Length){

@@ -12,7 +12,7 @@ public class WaterEffect : MonoBehaviour
     private int _textureIndex = 0;
     private float _counter = 0;
     private int deltaStep = 1;
-    private float _frequency = 1 / 30.0f;
+    private float _frameInterval = 1 / 30.0f;
 
     // Use this for initialization
     void Awake()
@@ -28,7 +28,7 @@ public class WaterEffect : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (_counter > _frequency)
+        if (_counter > _frameInterval)
         {
             _counter = 0;
             _textureIndex = (_textureIndex + deltaStep) % _totalWaterTextureNum;

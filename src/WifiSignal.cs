@@ -54,10 +54,10 @@ public class WifiSignal : MonoBehaviour {
       imgWifi.sprite = mobile;
     }
     else{
-      int rate = UnityAndroidBridge.getWIFIRssiGrade();
+      int grade = UnityAndroidBridge.getWIFIRssiGrade();
       // Grade 1 is the strongest bar and 5 the weakest; any other value shows the empty Wi-Fi
       // sprite.
-      switch (rate) {
+      switch (grade) {
       case 1:
         imgWifi.sprite = wifi4;
         break;

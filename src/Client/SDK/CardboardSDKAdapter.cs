@@ -25,11 +25,11 @@ namespace Client.SDK
 
         public virtual Quaternion GetHeadQuaternion()
         {
-            GameObject mainCamera = GameObject.Find("CardboardMain/Head");
-            if (null != mainCamera)
+            GameObject head = GameObject.Find("CardboardMain/Head");
+            if (null != head)
             {
                 // Local rotation of the head, relative to its parent rig.
-                return mainCamera.transform.localRotation;
+                return head.transform.localRotation;
             }
             else
             {

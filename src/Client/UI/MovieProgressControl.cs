@@ -16,7 +16,7 @@ namespace Client.UI
 
 		private Slider _slider;
 		private RectTransform _sliderRect;
-		private GameObject _gameobject;
+		private GameObject _parentGameObject;
 		private Counter _updateCounter = new Counter(0.05f);
 		private Transform _previewTransform;
 		private Image _previewImage;
@@ -27,7 +27,7 @@ namespace Client.UI
 
 		void Awake()
 		{
-			_gameobject = transform.parent.gameObject;
+			_parentGameObject = transform.parent.gameObject;
 			_slider = GetComponent<Slider>();
 			_sliderRect = _slider.GetComponent<RectTransform>();
 			_previewTransform = transform.FindChild ("Preview");

@@ -25,10 +25,10 @@ namespace Client.ByAndroid.Message
         /// The key returned here must go to the Java request, because replies are matched only by
         /// this key.
         /// </summary>
-        public string AddHandler(IHandler message)
+        public string AddHandler(IHandler handler)
         {
             string key = _GenerateMessageKeyString();
-            _messageKeyMap.Add(key, message);
+            _messageKeyMap.Add(key, handler);
             return key;
         }
         public void HandleMessage(string key, BaseMessage msg)

@@ -203,15 +203,15 @@ namespace Client.ByAndroid.Message
                 }
                 break;
                 case "networkChange":
-                int networkIndex;
+                int networkFlags;
                 // Key holds NetworkChangeCallback's bits: 0x02 means connected, 0x01 means WiFi. A
                 // value that does not parse is ignored.
-                if (int.TryParse(baseMessage.Key, out networkIndex))
+                if (int.TryParse(baseMessage.Key, out networkFlags))
                 {
-                    bool isWifiConnected = (networkIndex & 0x02) != 0;
-                    bool isMobileConnected = (networkIndex & 0x01) != 0;
-                    // Losing WiFi pauses only a stream that is playing; local files play on.
-                    if (!isWifiConnected)// wifi网络不可用
+                    bool isConnected = (networkFlags & 0x02) != 0;
+                    bool isWifi = (networkFlags & 0x01) != 0;
+                    // Losing the network pauses only a stream that is playing; local files play on.
+                    if (!isConnected)// wifi网络不可用
                     {
                         if(null != MediaPlayerCtrl.Instance 
                             && ApplicationModel.isUrl(ApplicationModel.videoPath)
@@ -225,7 +225,7 @@ namespace Client.ByAndroid.Message
                                     string.Empty, null);
                             }
                         }
-                    }else if(!isMobileConnected)
+                    }else if(!isWifi)
                     {
                         if(null != MediaPlayerCtrl.Instance
                             &&ApplicationModel.isUrl(ApplicationModel.videoPath)

@@ -52,10 +52,10 @@ namespace Client.UI.Extension
 			// removed, so it stays put rather than following the head.
 			if (isShowBuffering && !_bufferingImage.gameObject.activeInHierarchy) {
 				Quaternion headRotation = SDKAdapter.Instance.GetHeadQuaternion ();
-				Vector3 bodyPosition    = SDKAdapter.Instance.GetHeadPosition ();
+				Vector3 headPosition    = SDKAdapter.Instance.GetHeadPosition ();
 
 				Vector3 forward         = headRotation * Vector3.forward;
-				transform.position      = bodyPosition + forward * _distance;
+				transform.position      = headPosition + forward * _distance;
 
 				Vector3 euler           = headRotation.eulerAngles;
 				euler.z                 = 0;

@@ -7,7 +7,7 @@ namespace Client.UI.Extension
 {
 	public class VolumnSlider : MonoBehaviour
 	{
-		const int SLIDER_WIDTH_PER_VOLUMN = 16;
+		const int SLIDER_HEIGHT_PER_VOLUMN = 16;
 
 		private float _maxVolumn;
 		private RectTransform _rectTransform;
@@ -21,7 +21,7 @@ namespace Client.UI.Extension
 			_maxVolumn = UnityAndroidBridge.GetMaxMusicVolume ();
 			LogUtil.LogWithPrefix ("GetMaxMusicVolume In Start: " + _maxVolumn, "Obdator: ");
 			// Height scales with the device's volume steps, e.g. 15 steps give 240 units.
-			_rectTransform.sizeDelta = new Vector2 (_rectTransform.sizeDelta.x, _maxVolumn * SLIDER_WIDTH_PER_VOLUMN);
+			_rectTransform.sizeDelta = new Vector2 (_rectTransform.sizeDelta.x, _maxVolumn * SLIDER_HEIGHT_PER_VOLUMN);
 		}
 
 		void OnEnable ()

@@ -14,18 +14,18 @@ namespace Client.UI.Layout
 
 		public ContentLayout (int rowNum, int colNum)
 		{
-			float itemRatio =  1f / colNum; //每项所占比例
+			float itemWidthRatio =  1f / colNum; //每项所占比例
 			float itemHeightRatio =  1f / rowNum;
 			_bounds = new Bounds[rowNum * colNum];
 			int index = 0;
 			for (int i = 0; i < rowNum; i++) {
 				for (int j = 0; j < colNum; j++) {
-					float centerX = (j * itemRatio + itemRatio / 2 - 0.5f) * 1.2f;
+					float centerX = (j * itemWidthRatio + itemWidthRatio / 2 - 0.5f) * 1.2f;
 					float centerY = (i * itemHeightRatio + itemHeightRatio / 2 - 0.5f) * -0.53f;
 
 					_bounds [index] = new Bounds (
 						new Vector3 (centerX, centerY),
-						new Vector3 (itemRatio, itemHeightRatio)
+						new Vector3 (itemWidthRatio, itemHeightRatio)
 					);
 					index++;
 				}

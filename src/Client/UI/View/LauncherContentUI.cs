@@ -124,15 +124,15 @@ namespace Client.UI.View
             else
             {
                 LogUtil.LogWithPrefix("MainContent is not Empty!", TAG_PREFIX);
-                var locator = LauncherControllButtonUI.Instance;
-                if (null != locator)
+                var controlButtonUI = LauncherControllButtonUI.Instance;
+                if (null != controlButtonUI)
                 {
                     int totalPage = VideoListModelManager.Instance.GetVideoListModel().GetTotalPageNum();
                     LogUtil.LogWithPrefix(string.Format("_currentPageIndex:{0}, totalPage:{1}",
                     _currentPageIndex.ToString(), totalPage.ToString()), TAG_PREFIX); 
                     // More data can raise the page count, so the button state is refreshed here.
-                    locator.EnablePrevButton(_currentPageIndex > 0);
-                    locator.EnableNextButton(_currentPageIndex < totalPage - 1);
+                    controlButtonUI.EnablePrevButton(_currentPageIndex > 0);
+                    controlButtonUI.EnableNextButton(_currentPageIndex < totalPage - 1);
                 }
                 
                 // While on the last known page, more data is requested ahead of need.
@@ -165,15 +165,15 @@ namespace Client.UI.View
             // Even indexes use Page0 and odd ones Page1, and the other page is hidden.
             this._pages[_currentPageIndex % 2].Show(true, _currentPageIndex);
             this._pages[(_currentPageIndex + 1) % 2].Show(false, _currentPageIndex);
-            var locator = LauncherControllButtonUI.Instance;
-            if (null != locator)
+            var controlButtonUI = LauncherControllButtonUI.Instance;
+            if (null != controlButtonUI)
             {
-                locator.EnablePrevButton(_currentPageIndex > 0);
+                controlButtonUI.EnablePrevButton(_currentPageIndex > 0);
                 // This is the last page index: with 5 pages it is 4, so next is enabled on pages 0
                 // to 3.
-                int totalPage = VideoListModelManager.Instance.GetVideoListModel().GetTotalPageNum()-1;
-                LogUtil.LogWithPrefix("totalPageNum:" + totalPage.ToString(), TAG_PREFIX);
-                locator.EnableNextButton(_currentPageIndex < totalPage);
+                int lastPageIndex = VideoListModelManager.Instance.GetVideoListModel().GetTotalPageNum()-1;
+                LogUtil.LogWithPrefix("totalPageNum:" + lastPageIndex.ToString(), TAG_PREFIX);
+                controlButtonUI.EnableNextButton(_currentPageIndex < lastPageIndex);
             }
             if (_currentPageIndex >= VideoListModelManager.Instance.GetVideoListModel().GetTotalPageNum() - 1)
             {

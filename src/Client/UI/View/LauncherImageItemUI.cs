@@ -173,10 +173,10 @@ namespace Client.UI.View
             { 
                 // The limit is recomputed from the current width: 250 / 30 gives 8 characters. A
                 // null name is copied as is.
-                int _clampCharNum = (int)(this._rectTransform.sizeDelta.x / this.WIDTH_PER_CHARACTER);
-                if (!string.IsNullOrEmpty(_video.Name) && _video.Name.Length > _clampCharNum)
+                int clampCharNum = (int)(this._rectTransform.sizeDelta.x / this.WIDTH_PER_CHARACTER);
+                if (!string.IsNullOrEmpty(_video.Name) && _video.Name.Length > clampCharNum)
                 {
-                    MainText.text = _video.Name.Substring(0, _clampCharNum);
+                    MainText.text = _video.Name.Substring(0, clampCharNum);
                 }
                 else
                 {

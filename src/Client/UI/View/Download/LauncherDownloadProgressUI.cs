@@ -11,7 +11,7 @@ namespace Client.UI.View.Download
     {
         private float _totalWidth;
 
-        private RectTransform _progress;
+        private RectTransform _progressBar;
 
         private Text _progressText;
 
@@ -20,10 +20,10 @@ namespace Client.UI.View.Download
         private void Awake()
         {
             _progressText = transform.Find("Text").GetComponent<Text>();
-            _progress = transform.Find("Image").GetComponent<RectTransform>();
+            _progressBar = transform.Find("Image").GetComponent<RectTransform>();
             // The full width is measured once, so later changes to the layout are not picked up.
             _totalWidth = transform.GetComponent<RectTransform>().rect.width;
-            _curvedEffect = _progress.GetComponent<CurvedUIVertexEffect>();
+            _curvedEffect = _progressBar.GetComponent<CurvedUIVertexEffect>();
             Progress = 0;
         }
 
@@ -31,15 +31,15 @@ namespace Client.UI.View.Download
         {
             get
             {
-                return _progress.rect.width / _totalWidth;
+                return _progressBar.rect.width / _totalWidth;
             }
             set
             {
                 // Clamped so the bar never goes past its full width or below zero; 0.456 shows as
                 // "45%" because the cast cuts off the decimals.
                 float progress = Mathf.Clamp01(value);
-                _progress.sizeDelta = new Vector2(_totalWidth * progress,_progress.sizeDelta.y);
-                LogUtil.LogWithPrefix("Width: " + _progress.sizeDelta.x, "Obdator: ");
+                _progressBar.sizeDelta = new Vector2(_totalWidth * progress,_progressBar.sizeDelta.y);
+                LogUtil.LogWithPrefix("Width: " + _progressBar.sizeDelta.x, "Obdator: ");
                 _progressText.text = ((int)(progress * 100)) + "%";
                 // The curved effect has to be rebuilt, or the bar keeps its old shape.
                 _curvedEffect.ReconstructGraphic();
