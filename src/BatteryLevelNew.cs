@@ -22,7 +22,7 @@ public class BatteryLevelNew : MonoBehaviour {
     {
         int currentPercentValue = UnityAndroidBridge.getCurrentAvaliableBattery();
         // A percentage maps to fill, e.g. 75 gives 0.75.
-        _imgInner.fillAmount = (float)currentPercentValue / 100.0f;
+        _imgInner.fillAmount = currentPercentValue / 100.0f;
         _imgInner.SetAllDirty();
     }
 	
@@ -32,7 +32,7 @@ public class BatteryLevelNew : MonoBehaviour {
 	    if (updateCounter.Increase(Time.deltaTime))
         {
 	        int currentPercentValue = UnityAndroidBridge.getCurrentAvaliableBattery();
-	        float updateValue = (float) currentPercentValue/100.0f;
+	        float updateValue = currentPercentValue/100.0f;
 	        // The image is only redrawn when the level has changed.
 	        if (_imgInner.fillAmount != updateValue)
 	        {

@@ -44,7 +44,7 @@ public class TimeStatusNew : MonoBehaviour {
       for (int i = 0; i < _CurrTime.Length; ++i) {
         // Each character is an ASCII digit, so subtracting '0' gives the index into the ten
         // sprites.
-        int digit = (int)(_CurrTime[i] - '0');
+        int digit = _CurrTime[i] - '0';
         _TimeImgs[i].sprite = _NumSprites[digit];
       }
     }

@@ -14,8 +14,8 @@ namespace Client.Util {
     /// 把播放器的播放时间统计到本地的日志统计, 单位毫秒
     public static void SynchronizeMediaPlayingTime() {
       // Seconds to milliseconds with truncation, e.g. 1.2345 s gives 1234.
-      long source = (long)(_mediaPlayingCounter * 1000);
-      UnityAndroidBridge.RecordCalculate(Constants.CATEGORY_OVERVIEW, Constants.KEY_VR_PLAYER_ALL, source);
+      long playingMilliseconds = (long)(_mediaPlayingCounter * 1000);
+      UnityAndroidBridge.RecordCalculate(Constants.CATEGORY_OVERVIEW, Constants.KEY_VR_PLAYER_ALL, playingMilliseconds);
       _mediaPlayingCounter = 0;
     }
   }

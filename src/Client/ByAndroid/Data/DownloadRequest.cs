@@ -43,8 +43,7 @@ namespace Client.ByAndroid.Data
                 {
                     // Divides in double to avoid integer division, then clamps into 0 to 1. For
                     // example, 300 of 1200 gives 0.25, and 1500 of 1200 clamps to 1.
-                    float tmp = (float) (1.0*DownloadedSize/TotalSize);
-                    return Mathf.Clamp01(tmp);
+                    return Mathf.Clamp01((float) (1.0*DownloadedSize/TotalSize));
                 }
                 else
                 {

@@ -99,8 +99,7 @@ namespace Client.ByAndroid.Data
                 if(HasLayout)
                 {
                     LogUtil.LogWithPrefix("**********HasLayout**********");
-                    layout = new DefinedLayout(pageItem);
-                    return layout;
+                    return new DefinedLayout(pageItem);
                 }
                 else
                 {

@@ -86,13 +86,12 @@ namespace Client.UI.Model
         {
             float xOffset = -0.9f;
             float initYOffset = 0.25f;
-            float yOffset = initYOffset;
             float yOffsetStep = -0.101f;
             Vector3 menuItemSize = new Vector3(0.33f, 0.35f, 0f);
             // Eleven fixed slots in one column at x = -0.9, each 0.33 by 0.35. The first is at y =
             // 0.25 and each next one 0.101 lower, so slot 3 sits at -0.053 and slot 10 at -0.76.
             _boundArray = new Bounds[11];
-            float menuYOffset = yOffset;
+            float menuYOffset = initYOffset;
             for (int i = 0; i < _boundArray.Length; i++)
             {
                 _boundArray[i] = new Bounds(new Vector3(xOffset, menuYOffset), menuItemSize);

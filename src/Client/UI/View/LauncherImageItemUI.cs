@@ -35,8 +35,7 @@ namespace Client.UI.View
 
         void Awake()
         {
-            var tra = this.transform;
-            _rectTransform = tra.GetComponent<RectTransform>();
+            _rectTransform = transform.GetComponent<RectTransform>();
             _image = GetComponent<Image>();
 
             // Starts in the loading look until a texture arrives.

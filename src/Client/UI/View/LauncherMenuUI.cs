@@ -177,8 +177,7 @@ namespace Client.UI.View
         {
             for (int i = 0; i < _effectiveMenuBtnCount; i++)
             {
-                GameObject gameObject = _buttons[i].gameObject;
-                yield return gameObject;
+                yield return _buttons[i].gameObject;
             }
         }
 
