@@ -131,25 +131,25 @@ public class ApplicationModel
         int videoType = 0;
         // An unknown view type returns 0 even if threeDType is set; through the m_videoType setter
         // that 0 then becomes savedVideoType.
-        if(viewType == -1)
+        if(viewType == VideoResItem.VIEW_TYPE_UNKNOW)
         {
             return videoType;
         }
-        if (viewType == 2)
+        if (viewType == VideoResItem.VIEW_TYPE_360)
         {
             videoType |= Video.TYPE_360;
         }
 
-        if (viewType == 1)
+        if (viewType == VideoResItem.VIEW_TYPE_180)
         {
             videoType |= Video.TYPE_180;
         }
 
-        if (threeDType == 1)
+        if (threeDType == VideoResItem.THREE_D_TYPE_LEFT_RIGHT)
         {
             videoType |= Video.TYPE_LEFT_RIGHT;
         }
-        else if (threeDType == 2)
+        else if (threeDType == VideoResItem.THREE_D_TYPE_TOP_BOTTOM)
         {
             videoType |= Video.TYPE_TOP_BOTTOM;
         }
@@ -390,7 +390,7 @@ public class ApplicationModel
             return selectedPattern;
         }
 
-        if(video.ViewType != -1 && video.ThreeDType != -1)
+        if(video.ViewType != VideoResItem.VIEW_TYPE_UNKNOW && video.ThreeDType != -1)
         {
             int downloadedPattern = ConvertToVideoType(video.ViewType,video.ThreeDType);
             Debug.Log("GetLocalVideoPattern result(Downloaded): " + downloadedPattern);

@@ -396,8 +396,7 @@ namespace Client.UI
         {
             UnityAndroidBridge.RecordCount(Constants.CATEGORY_PLAYER, Constants.KEY_PLAYER_BACK_BTN);
 
-            // Passes a fixed scene index to the loader for the return to the launcher.
-            AsyncSceneLoader.Instance.LoadScene(3, null);
+            AsyncSceneLoader.Instance.LoadScene(SceneType.SCENE_LAUNCHER, null);
         }
 
         /// <summary>

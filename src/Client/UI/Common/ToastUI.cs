@@ -25,7 +25,7 @@ namespace Client.UI.Common
         private Image _rightBackgroundImage;
         private Color _originBackgroundColor;
 
-        private Counter _counter = new Counter(3.0f);
+        private Counter _counter = new Counter(COUNTER_SECONDS);
         private float _fadeInTimePoint = 1f;
         private float _fadeOutTimePoint = 2f;
         private const float COUNTER_SECONDS = 3.0f;

@@ -19,7 +19,7 @@ namespace Client.UI.Data
         public string Name;
         public long VideoID;
         // Server codes; -1 means unknown.
-        public int ViewType = -1;
+        public int ViewType = VideoResItem.VIEW_TYPE_UNKNOW;
         public int ThreeDType = -1;
         public bool IsStream;
         public long DurationInMillisecond;
