@@ -89,7 +89,7 @@ namespace Client.ByAndroid.Message
         }
     }
     #endregion
-    #region MessageQueueCoroutine(ok)
+    #region MessageQueueCoroutine
     /// <summary>
     /// Pumps both queues on the main thread, and survives scene loads so no callbacks are lost
     /// between scenes.
@@ -261,20 +261,20 @@ namespace Client.ByAndroid.Message
     }
     #endregion
 
-    #region ShortMessage(ok)
+    #region ShortMessage
     /// <summary>
     /// Small player event run on the main thread; subclasses override _Handler, and the base class
     /// does nothing.
     /// </summary>
     public class ShortMessage
     {
-        #region Constructor(ok)
+        #region Constructor
         public ShortMessage(string messageType)
         {
             MessageType = messageType;
         }
         #endregion
-        #region Public Interface(ok)
+        #region Public Interface
         public void DoHandle()
         {
             _Handler();
@@ -285,7 +285,7 @@ namespace Client.ByAndroid.Message
         {
         }
         #endregion
-        #region field(ok)
+        #region field
         public string MessageType;
         #endregion
     }
